@@ -138,25 +138,25 @@ namespace FlippyFlapperFly
             {
                 Page FlipFlapPage = Page.Root.CreatePage(Name, Color.white, 0, true);
                 FlipFlapPage.CreateFunction("Hold both buttons to fly.", Color.white, null);
-                BoolElement enableToggle = FlipFlapPage.CreateBool("Enabled?", Color.white, _enabledEntry.Value, new Action<bool>((bool value) =>
+                BoolElement enableToggle = FlipFlapPage.CreateBool("Enabled?", Color.white, _enabledEntry.Value, (bool value) =>
                 {
                     _enabledEntry.Value = value;
                     MelonPreferences.Save();
-                }));
+                });
                 enableToggle.SetTooltip("Whether or not the flight is enabled.");
 
-                FloatElement powerFloat = FlipFlapPage.CreateFloat("Power", Color.white, _powerEntry.Value, 250, 0, 100_000, new Action<float>((float value) =>
+                FloatElement powerFloat = FlipFlapPage.CreateFloat("Power", Color.white, _powerEntry.Value, 250, 0, 100_000, (float value) =>
                 {
                     _powerEntry.Value = value;
                     MelonPreferences.Save();
-                }));
+                });
                 powerFloat.SetTooltip("The strength of the flight.");
 
-                EnumElement buttonBinding = FlipFlapPage.CreateEnum("Button Binding", Color.white, _buttonBindingEnum.Value, new Action<Enum>((Enum value) =>
+                EnumElement buttonBinding = FlipFlapPage.CreateEnum("Button Binding", Color.white, _buttonBindingEnum.Value, (Enum value) =>
                 {
                     _buttonBindingEnum.Value = (Binding)value;
                     MelonPreferences.Save();
-                }));
+                });
             }
         }
     }
