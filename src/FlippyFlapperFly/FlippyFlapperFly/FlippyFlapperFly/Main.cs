@@ -152,7 +152,7 @@ namespace FlippyFlapperFly
                 });
                 powerFloat.SetTooltip("The strength of the flight.");
 
-                EnumElement buttonBinding = FlipFlapPage.CreateEnum("Button Binding", Color.white, _buttonBindingEnum.Value, (Enum value) =>
+                FlipFlapPage.CreateEnum("Button Binding", Color.white, _buttonBindingEnum.Value, (Enum value) =>
                 {
                     _buttonBindingEnum.Value = (Binding)value;
                     MelonPreferences.Save();
